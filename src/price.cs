@@ -1,0 +1,41 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class price : MonoBehaviour
+{
+    public int pricenum;
+    public Text addprice;
+    public void Price()
+    {
+        // Buys when gold is at least the current price. The price rises by one per purchase, up to
+        // 10.
+        if (GameObject.Find("Doge").GetComponent<box>().gold >= pricenum)
+        {
+            if (pricenum < 10)
+            {
+                pricenum += 1;
+                addprice.text = pricenum.ToString();
+            }
+
+            // The charge comes after the increment, so the old price is paid. At price 3 the
+            // player pays 3 and the label shows 4. At the cap of 10, 9 is charged.
+            GameObject.Find("Doge").GetComponent<box>().gold -= pricenum-1;
+            GameObject.Find("Doge").GetComponent<box>().goldnumber.text = GameObject.Find("Doge").GetComponent<box>().gold.ToString();
+            
+        }
+        else
+        {
+            StartCoroutine(noenough());
+        }
+    }
+
+    IEnumerator noenough()
+    {
+        // Shows the not-enough-gold notice for 0.7 seconds.
+        GameObject.Find("UI/超商/金币不足").GetComponent<CanvasGroup>().alpha = 1;
+        yield return new WaitForSeconds(0.7f);
+        GameObject.Find("UI/超商/金币不足").GetComponent<CanvasGroup>().alpha = 0;
+    }
+}

@@ -9,7 +9,7 @@ public class fire : MonoBehaviour
     {
         // Damage is copied from the player once at spawn, so later upgrades only affect new
         // fireballs.
-        damage = GameObject.Find("Doge").GetComponent<box>().firedamage;
+        damage = GameObject.Find("Doge").GetComponent<PlayerController>().firedamage;
         rb = GetComponent<Rigidbody2D>();
         // This is the mirror of enemyFire: a scale x of -1 sends the fireball along
         // transform.right.

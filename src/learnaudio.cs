@@ -8,7 +8,7 @@ public class learnaudio : MonoBehaviour
     {
         // isdeath latches so the death clip at index 1 starts once. audios needs at least two
         // clips.
-        if (GameObject.Find("Doge").GetComponent<box1>().Isdeath && !isdeath)
+        if (GameObject.Find("Doge").GetComponent<PlayerControllerBasic>().Isdeath && !isdeath)
         {
             GetComponent<AudioSource>().clip = audios[1];
             GetComponent<AudioSource>().Play();

@@ -11,7 +11,7 @@ public class price : MonoBehaviour
     {
         // Buys when gold is at least the current price. The price rises by one per purchase, up to
         // 10.
-        if (GameObject.Find("Doge").GetComponent<box>().gold >= pricenum)
+        if (GameObject.Find("Doge").GetComponent<PlayerController>().gold >= pricenum)
         {
             if (pricenum < 10)
             {
@@ -21,8 +21,8 @@ public class price : MonoBehaviour
 
             // The charge comes after the increment, so the old price is paid. At price 3 the
             // player pays 3 and the label shows 4. At the cap of 10, 9 is charged.
-            GameObject.Find("Doge").GetComponent<box>().gold -= pricenum-1;
-            GameObject.Find("Doge").GetComponent<box>().goldnumber.text = GameObject.Find("Doge").GetComponent<box>().gold.ToString();
+            GameObject.Find("Doge").GetComponent<PlayerController>().gold -= pricenum-1;
+            GameObject.Find("Doge").GetComponent<PlayerController>().goldnumber.text = GameObject.Find("Doge").GetComponent<PlayerController>().gold.ToString();
             
         }
         else

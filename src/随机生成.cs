@@ -64,7 +64,7 @@ public class 随机生成 : MonoBehaviour
 
         }
         // isdeath latches so the death track at index 2 starts once.
-        if (GameObject.Find("Doge").GetComponent<box>().Isdeath && !isdeath)
+        if (GameObject.Find("Doge").GetComponent<PlayerController>().Isdeath && !isdeath)
         {
             GetComponent<AudioSource>().clip = audios[2];
             GetComponent<AudioSource>().Play();

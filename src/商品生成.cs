@@ -34,7 +34,7 @@ public class 商品生成 : MonoBehaviour
     {
         // A reroll needs strictly more gold than the refresh price. With equal gold, nothing
         // happens.
-        if (GameObject.Find("Doge").GetComponent<box>().gold > GameObject.Find("UI/超商/刷新").GetComponent<price>().pricenum)
+        if (GameObject.Find("Doge").GetComponent<PlayerController>().gold > GameObject.Find("UI/超商/刷新").GetComponent<price>().pricenum)
         {
             shop();
         }

@@ -1,0 +1,38 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Loads a scene through example/Scenes.cs, as the program does.</summary>
+static class Game
+{
+    public static void Load(int scene, int seed = 1)
+    {
+        Time.timeScale = 1;
+        Random.InitState(seed);
+        Host.Scenes = Scenes.All;
+        Host.Load(scene);
+    }
+
+    public static int Scene => SceneManager.GetActiveScene().buildIndex;
+    public static GameObject Find(string path) => GameObject.Find(path);
+    public static T Get<T>(string path) => GameObject.Find(path).GetComponent<T>();
+    public static float Alpha(string path) => Get<CanvasGroup>(path).alpha;
+    public static Vector3 At(string path) => GameObject.Find(path).transform.position;
+
+    /// <summary>Copies a prefab that a script holds to a place in the scene.</summary>
+    public static GameObject Spawn(GameObject prefab, float x, float y) => Object.Instantiate(prefab, new Vector3(x, y), Quaternion.identity);
+
+    /// <summary>Runs frames until the condition holds, for at most that many seconds.</summary>
+    public static bool Until(System.Func<bool> condition, float seconds)
+    {
+        for (int n = (int)(seconds / 0.02f); n > 0; n--)
+        {
+            if (condition()) return true;
+            Host.Frame();
+        }
+        return condition();
+    }
+}

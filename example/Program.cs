@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -64,8 +65,8 @@ while (!Host.Quit && (line = Console.ReadLine()) != null)
                 var target = GameObject.Find(arg);
                 if (target == null) { Console.WriteLine($"none {arg}"); break; }
                 foreach (var script in target.GetComponents<MonoBehaviour>())
-                    Console.WriteLine(script.GetType().Name + ": " + string.Join(", ", script.GetType().GetFields().Select(f =>
-                        $"{f.Name}={(f.GetValue(script) is UnityEngine.Object o ? o.name : f.GetValue(script))}")));
+                    Console.WriteLine(script.GetType().Name + ": " + string.Join(", ", script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).Select(f =>
+                        $"{f.Name}={(f.GetValue(script) is Component c ? c.gameObject.name : f.GetValue(script) is UnityEngine.Object o ? o.name : f.GetValue(script))}")));
                 break;
             default: Console.WriteLine($"unknown {word[0]}"); break;
         }

@@ -211,27 +211,18 @@ namespace UnityEngine
             self.enabled && Colliders().Any(o => o != self && (mask.value >> o.gameObject.layer & 1) == 1
                 && Overlap((BoxCollider2D)self, o) is var (x, y) && x >= -0.01f && y >= -0.01f);
 
+        /// <summary>Moves the bodies, finds the pairs that start to overlap, pushes bodies out of the ground, then sends the enter messages.</summary>
         static void Physics(float dt)
         {
             var cols = Colliders();
-            var ground = cols.Where(c => !c.isTrigger && Body(c) == null).ToList();
-            foreach (var rb in All().SelectMany(g => g.components.OfType<Rigidbody2D>()).ToList())
+            var bodies = All().SelectMany(g => g.components.OfType<Rigidbody2D>()).ToList();
+            foreach (var rb in bodies)
             {
                 rb.velocity = (rb.velocity + new Vector2(0, -9.81f * rb.gravityScale * dt)) * (1 / (1 + rb.drag * dt));
                 var p = rb.transform.position;
                 if ((rb.constraints & RigidbodyConstraints2D.FreezePositionX) == 0) p.x += rb.velocity.x * dt;
                 if ((rb.constraints & RigidbodyConstraints2D.FreezePositionY) == 0) p.y += rb.velocity.y * dt;
                 rb.transform.position = p;
-                foreach (var c in rb.gameObject.components.OfType<BoxCollider2D>().Where(c => c.enabled && !c.isTrigger))
-                    foreach (var g in ground)
-                    {
-                        var (x, y) = Overlap(c, g);
-                        if (x <= 0 || y <= 0) continue;
-                        var d = c.transform.position - g.transform.position;
-                        if (x < y) { p.x += d.x < 0 ? -x : x; rb.velocity.x = 0; }
-                        else { p.y += d.y < 0 ? -y : y; rb.velocity.y = 0; }
-                        rb.transform.position = p;
-                    }
             }
             var touching = new HashSet<(BoxCollider2D, BoxCollider2D)>();
             for (int i = 0; i < cols.Count; i++)
@@ -240,6 +231,19 @@ namespace UnityEngine
                         touching.Add((cols[i], cols[j]));
             var entered = touching.Where(p => !contacts.Contains(p)).ToList();
             contacts = touching;
+            var ground = cols.Where(c => !c.isTrigger && Body(c) == null).ToList();
+            foreach (var rb in bodies)
+                foreach (var c in rb.gameObject.components.OfType<BoxCollider2D>().Where(c => c.enabled && !c.isTrigger))
+                    foreach (var g in ground)
+                    {
+                        var (x, y) = Overlap(c, g);
+                        if (x <= 0 || y <= 0) continue;
+                        var d = c.transform.position - g.transform.position;
+                        var p = rb.transform.position;
+                        if (x < y) { p.x += d.x < 0 ? -x : x; rb.velocity.x = 0; }
+                        else { p.y += d.y < 0 ? -y : y; rb.velocity.y = 0; }
+                        rb.transform.position = p;
+                    }
             foreach (var (a, b) in entered)
             {
                 bool trigger = a.isTrigger || b.isTrigger;

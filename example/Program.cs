@@ -66,7 +66,7 @@ while (!Host.Quit && (line = Console.ReadLine()) != null)
                 if (target == null) { Console.WriteLine($"none {arg}"); break; }
                 foreach (var script in target.GetComponents<MonoBehaviour>())
                     Console.WriteLine(script.GetType().Name + ": " + string.Join(", ", script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).Select(f =>
-                        $"{f.Name}={(f.GetValue(script) is Component c ? c.gameObject.name : f.GetValue(script) is UnityEngine.Object o ? o.name : f.GetValue(script))}")));
+                        $"{f.Name}={(f.GetValue(script) is UnityEngine.Object o ? o.name : f.GetValue(script))}")));
                 break;
             default: Console.WriteLine($"unknown {word[0]}"); break;
         }

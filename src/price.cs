@@ -13,15 +13,15 @@ public class price : MonoBehaviour
         // 10.
         if (GameObject.Find("Doge").GetComponent<PlayerController>().gold >= pricenum)
         {
+            // The shown price is charged before it rises: at price 3 the player pays 3 and the
+            // label shows 4; at the cap of 10, 10 is charged.
+            GameObject.Find("Doge").GetComponent<PlayerController>().gold -= pricenum;
             if (pricenum < 10)
             {
                 pricenum += 1;
                 addprice.text = pricenum.ToString();
             }
 
-            // The charge comes after the increment, so the old price is paid. At price 3 the
-            // player pays 3 and the label shows 4. At the cap of 10, 9 is charged.
-            GameObject.Find("Doge").GetComponent<PlayerController>().gold -= pricenum-1;
             GameObject.Find("Doge").GetComponent<PlayerController>().goldnumber.text = GameObject.Find("Doge").GetComponent<PlayerController>().gold.ToString();
             
         }

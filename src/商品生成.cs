@@ -32,9 +32,8 @@ public class 商品生成 : MonoBehaviour
 
     public void Product()
     {
-        // A reroll needs strictly more gold than the refresh price. With equal gold, nothing
-        // happens.
-        if (GameObject.Find("Doge").GetComponent<PlayerController>().gold > GameObject.Find("UI/超商/刷新").GetComponent<price>().pricenum)
+        // A reroll needs at least the refresh price in gold, the same test price.Price charges by.
+        if (GameObject.Find("Doge").GetComponent<PlayerController>().gold >= GameObject.Find("UI/超商/刷新").GetComponent<price>().pricenum)
         {
             shop();
         }

@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name;
+        public virtual string name { get; set; }
 
         public static GameObject Instantiate(GameObject original) =>
             Instantiate(original, original.transform.position, original.transform.rotation, null);
@@ -129,6 +129,7 @@ namespace UnityEngine
         internal GameObject go;
         public GameObject gameObject => go;
         public Transform transform => go.transform;
+        public override string name { get => go.name; set => go.name = value; }
         public string tag { get => go.tag; set => go.tag = value; }
         public T GetComponent<T>() => go.GetComponent<T>();
         internal virtual void Cloned() { }

@@ -27,8 +27,8 @@ public class firebutton : MonoBehaviour
 
     private void FixedUpdate()
     {
-        // The K key fires only at cd 1, so it cannot fire at the initial value of 0.
-        if (Input.GetKeyDown(KeyCode.K) && cd == 1)
+        // K fires when ready: at cd 1 after a countdown, or at the initial 0 before the first shot.
+        if (Input.GetKeyDown(KeyCode.K) && cd <= 1)
         {
             OnClick();
         }

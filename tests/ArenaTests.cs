@@ -7,22 +7,6 @@ public class ArenaTests
 {
     static PlayerController Doge => Get<PlayerController>("Doge");
 
-    /// <summary>The arena opens on the between-waves panel; its start button begins a wave.</summary>
-    static void Fight()
-    {
-        Load(4);
-        Assert.True(Host.Click("UI/波间/开始"));
-        Host.Frame();
-    }
-
-    static GameObject Pooled(float x)
-    {
-        var enemy = enemypool.SharedInstance.GetPooledobject();
-        enemy.transform.position = new Vector3(x, 1);
-        enemy.SetActive(true);
-        return enemy;
-    }
-
     [Fact]
     public void DogeMovesTurnsAndJumpsAsThePlayerController()
     {
@@ -91,7 +75,7 @@ public class ArenaTests
     public void AKilledEnemyPaysOnceAndGoesBackToThePoolAfterTwoSeconds()
     {
         Fight();
-        var enemy = Pooled(3);
+        var enemy = Pooled(3).gameObject;
         for (int swing = 0; swing < 3; swing++)
         {
             enemy.transform.position = new Vector3(3, 1);
@@ -110,10 +94,13 @@ public class ArenaTests
     }
 
     [Fact]
-    public void ATriggerCoinAddsGoldAndGoesInactive()
+    public void ATriggerCoinIsPulledFiveUnitsTowardDogeThenAddsGoldAndGoesInactive()
     {
         Fight();
+        Assert.Equal(5, coinpool.SharedInstance.pooledobjects.FindAll(c => !c.activeSelf).Count);
         var coin = Find("金币(Clone)");
+        Host.Run(0.5f);
+        Assert.Equal(-3, coin.transform.position.x, 3);
         Host.Hold(KeyCode.A);
         Assert.True(Until(() => !coin.activeSelf, 2));
         Assert.InRange(Doge.gold, 2, 9);
@@ -149,5 +136,29 @@ public class ArenaTests
         Assert.True(Host.Click("UI/死亡/返回"));
         Host.Frame();
         Assert.Equal(1, Scene);
+    }
+
+    [Fact]
+    public void CameraAndWeaponFollowDogeEffectsExpireAndTheClockRunsDown()
+    {
+        Fight();
+        Host.Hold(KeyCode.D);
+        Host.Run(0.5f);
+        var doge = At("Doge");
+        Assert.Equal(new Vector3(doge.x, doge.y + 5, -10), At("Main Camera"));
+        Assert.Equal(new Vector3(doge.x - 4.5f, doge.y + 5), At("武器"));
+        Host.Release(KeyCode.D);
+        Host.Hold(KeyCode.A);
+        Host.Frame();
+        doge = At("Doge");
+        Assert.Equal(new Vector3(doge.x + 4.5f, doge.y + 5), At("武器"));
+        var clock = Get<time>("计时").gametime;
+        Host.Frame();
+        Assert.Equal(clock - 0.02f, Get<time>("计时").gametime, 4);
+        var blood = Spawn(Pooled(100).boold, 0, 0);
+        Host.Run(0.48f);
+        Assert.True(blood.activeInHierarchy);
+        Host.Run(0.06f);
+        Assert.False(blood.activeInHierarchy);
     }
 }

@@ -9,13 +9,6 @@ public class BossTests
     static PlayerController Doge => Get<PlayerController>("Doge");
     static BossController Boss => Get<BossController>("Boss");
 
-    static void Fight()
-    {
-        Load(4);
-        Host.Click("UI/波间/开始");
-        Host.Frame();
-    }
-
     static int Count(string name) => UnityEngine.SceneManagement.SceneManager.GetActiveScene().GetRootGameObjects()
         .Count(g => g.name == name && g.activeSelf && !enemypool.SharedInstance.pooledobjects.Contains(g));
 

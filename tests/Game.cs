@@ -16,6 +16,23 @@ static class Game
         Host.Load(scene);
     }
 
+    /// <summary>The arena, past its opening panel: the start button begins wave 1 and time runs.</summary>
+    public static void Fight()
+    {
+        Load(4);
+        Assert.True(Host.Click("UI/波间/开始"));
+        Host.Frame();
+    }
+
+    /// <summary>An enemy taken from the arena's pool and placed at x.</summary>
+    public static enemyAI Pooled(float x)
+    {
+        var enemy = enemypool.SharedInstance.GetPooledobject();
+        enemy.transform.position = new Vector3(x, 1);
+        enemy.SetActive(true);
+        return enemy.GetComponent<enemyAI>();
+    }
+
     public static int Scene => SceneManager.GetActiveScene().buildIndex;
     public static GameObject Find(string path) => GameObject.Find(path);
     public static T Get<T>(string path) => GameObject.Find(path).GetComponent<T>();

@@ -7,21 +7,6 @@ public class SkillTests
 {
     static PlayerController Doge => Get<PlayerController>("Doge");
 
-    static void Fight()
-    {
-        Load(4);
-        Host.Click("UI/波间/开始");
-        Host.Frame();
-    }
-
-    static enemyAI Enemy(float x)
-    {
-        var enemy = enemypool.SharedInstance.GetPooledobject();
-        enemy.transform.position = new Vector3(x, 1);
-        enemy.SetActive(true);
-        return enemy.GetComponent<enemyAI>();
-    }
-
     [Fact]
     public void KOrTheButtonShootsAFireballTheWayDogeFacesThatHurtsByFireDamage()
     {
@@ -29,22 +14,22 @@ public class SkillTests
         Doge.addfire();
         Host.Frame();
         const string button = "UI/火球技能位置/火球技能(Clone)";
-        var enemy = Enemy(7);
         Host.Press(KeyCode.K);
         Host.Run(0.04f);
         var ball = Find("火球(Clone)");
         Assert.Equal(At("Doge/火球发射").y, ball.transform.position.y);
         Assert.Equal(30, ball.GetComponent<Rigidbody2D>().velocity.x);
-        Assert.True(Until(() => enemy.health == 13 - 25, 0.5f));
         Assert.Equal("9", Get<Text>(button + "/冷却").text);
         Assert.False(Host.Click(button));
-        Host.Run(7.9f);
+        Host.Run(7.86f);
         Assert.False(Host.Click(button));
         Host.Run(0.2f);
         Find("Doge").transform.localScale = new Vector3(1, 1, 1);
+        var enemy = Pooled(At("Doge").x - 7);
         Assert.True(Host.Click(button));
         Host.Run(0.04f);
         Assert.Equal(-30, Find("火球(Clone)").GetComponent<Rigidbody2D>().velocity.x);
+        Assert.True(Until(() => enemy.health == 13 - 25, 0.5f));
     }
 
     [Fact]
@@ -83,7 +68,7 @@ public class SkillTests
     public void TheBoughtKnifeFollowsDogeCirclesHimAndTakesEightHealth()
     {
         Fight();
-        var enemy = Enemy(4);
+        var enemy = Pooled(4);
         Doge.addrotateknife();
         Host.Run(0.04f);
         Assert.Equal(13 - 8, enemy.health);

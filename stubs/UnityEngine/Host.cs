@@ -16,7 +16,7 @@ namespace UnityEngine
         /// <summary>Set by Application.Quit: the host stops.</summary>
         public static bool Quit;
 
-        internal const float Step = 0.02f;
+        internal const double Step = 0.02;
         internal static readonly List<GameObject> roots = new();
         internal static readonly List<(MonoBehaviour b, string method, double at)> invokes = new();
         internal static readonly List<Routine> coroutines = new();
@@ -56,7 +56,7 @@ namespace UnityEngine
         public static void Frame()
         {
             frame++;
-            now += Time.deltaTime;
+            now += Step * Time.timeScale;
             foreach (var b in Behaviours()) if (!b.started && Enabled(b)) { b.started = true; Send(b, "Start"); }
             if (Time.timeScale > 0)
             {

@@ -78,7 +78,7 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         /// <summary>Each frame is 0.02 s, scaled.</summary>
-        public static float deltaTime => Host.Step * timeScale;
+        public static float deltaTime => (float)(Host.Step * timeScale);
     }
 
     public static class Debug

@@ -5,8 +5,6 @@ using static Game;
 
 public class ArenaTests
 {
-    static PlayerController Doge => Get<PlayerController>("Doge");
-
     [Fact]
     public void DogeMovesTurnsAndJumpsAsThePlayerController()
     {

@@ -6,7 +6,6 @@ using static Game;
 
 public class BossTests
 {
-    static PlayerController Doge => Get<PlayerController>("Doge");
     static BossController Boss => Get<BossController>("Boss");
 
     static int Count(string name) => UnityEngine.SceneManagement.SceneManager.GetActiveScene().GetRootGameObjects()

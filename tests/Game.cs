@@ -33,6 +33,9 @@ static class Game
         return enemy.GetComponent<enemyAI>();
     }
 
+    /// <summary>The arena's player; the training level's tests name their own.</summary>
+    public static PlayerController Doge => Get<PlayerController>("Doge");
+
     public static int Scene => SceneManager.GetActiveScene().buildIndex;
     public static GameObject Find(string path) => GameObject.Find(path);
     public static T Get<T>(string path) => GameObject.Find(path).GetComponent<T>();

@@ -6,7 +6,6 @@ using static Game;
 
 public class ShopTests
 {
-    static PlayerController Doge => Get<PlayerController>("Doge");
     static 商品生成 Slot(int n) => Get<商品生成>("UI/超商/商品" + n);
 
     /// <summary>The arena with the shop open from the between-waves panel, and the wave started so time runs.</summary>

@@ -5,7 +5,6 @@ using static Game;
 
 public class SkillTests
 {
-    static PlayerController Doge => Get<PlayerController>("Doge");
 
     [Fact]
     public void KOrTheButtonShootsAFireballTheWayDogeFacesThatHurtsByFireDamage()

@@ -224,14 +224,15 @@ namespace UnityEngine
                 if ((rb.constraints & RigidbodyConstraints2D.FreezePositionY) == 0) p.y += rb.velocity.y * dt;
                 rb.transform.position = p;
             }
+            var owner = cols.Select(Body).ToList();
             var touching = new HashSet<(BoxCollider2D, BoxCollider2D)>();
             for (int i = 0; i < cols.Count; i++)
                 for (int j = i + 1; j < cols.Count; j++)
-                    if (Body(cols[i]) != Body(cols[j]) && Overlap(cols[i], cols[j]) is var (x, y) && x > 0 && y > 0)
+                    if (owner[i] != owner[j] && Overlap(cols[i], cols[j]) is var (x, y) && x > 0 && y > 0)
                         touching.Add((cols[i], cols[j]));
             var entered = touching.Where(p => !contacts.Contains(p)).ToList();
             contacts = touching;
-            var ground = cols.Where(c => !c.isTrigger && Body(c) == null).ToList();
+            var ground = cols.Where((c, i) => !c.isTrigger && owner[i] == null).ToList();
             foreach (var rb in bodies)
                 foreach (var c in rb.gameObject.components.OfType<BoxCollider2D>().Where(c => c.enabled && !c.isTrigger))
                     foreach (var g in ground)

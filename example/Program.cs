@@ -26,6 +26,7 @@ void Show(Transform t, string path)
     if (g.GetComponent<Text>() is { } text) line += $" text={text.text}";
     if (g.GetComponent<CanvasGroup>() is { } group) line += $" alpha={group.alpha.ToString(CultureInfo.InvariantCulture)}";
     if (g.GetComponent<Image>() is { } image) line += $" fill={image.fillAmount.ToString("F2", CultureInfo.InvariantCulture)}";
+    if (g.GetComponent<Slider>() is { } slider) line += $" value={slider.value.ToString("F2", CultureInfo.InvariantCulture)}";
     Console.WriteLine(line);
     for (int i = 0; i < t.childCount; i++) Show(t.GetChild(i), path + "/");
 }

@@ -77,13 +77,13 @@ public class enemyAI : MonoBehaviour
                 // death.
                 setcoin = false; 
                 GameObject.Find("Doge").GetComponent<PlayerController>().Coin();
+                Invoke("death", 2);
             }
             istouching.SetBool("death",true);
             // This replaces FreezeRotation. Disabling the collider stops further hits during the
             // death animation.
             rb.constraints=RigidbodyConstraints2D.FreezePositionX;
             coll.enabled = false; 
-            Invoke("death", 2);
         }
         if(ishurt)
         {

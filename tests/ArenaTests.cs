@@ -89,6 +89,9 @@ public class ArenaTests
         Assert.Equal(paid, Doge.gold);
         Host.Run(1);
         Assert.False(enemy.activeSelf);
+        Assert.Same(enemy, Pooled(3).gameObject);
+        Host.Run(0.5f);
+        Assert.True(enemy.activeSelf);
     }
 
     [Fact]

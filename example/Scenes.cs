@@ -156,10 +156,10 @@ public static class Scenes
         Body(enemyFire, 0);
         Box(enemyFire, 2, 2, true);
         enemyFire.AddComponent<enemyFire>().speed = 20;
-        var boss = Obj("Boss", null, 150, 3, "enemy");
+        var boss = Obj("Boss", null, 150, 6, "enemy");
         boss.transform.localScale = new Vector3(3, 3, 1);
         var bc = boss.AddComponent<BossController>();
-        (bc.body, bc.coll, bc.istouching, bc.boold, bc.fire, bc.enemy) = (Body(boss, 4, 3), Box(boss, 6, 6), boss.AddComponent<Animator>(), blood, enemyFire, enemy);
+        (bc.body, bc.coll, bc.istouching, bc.boold, bc.fire, bc.enemy) = (Body(boss, 4, 3), Box(boss, 6, 12), boss.AddComponent<Animator>(), blood, enemyFire, enemy);
         (bc.speed, bc.jump, bc.timeMax, bc.healthBar, bc.booldText, bc.slowText) = (15, 20, 1.5f, bar, hp.gameObject, slow.gameObject);
     }
 

@@ -86,9 +86,17 @@ public class BossTests
     {
         Fight();
         Host.Run(0.6f);
-        Spawn(Boss.fire, 2, 1);
-        Host.Run(0.1f);
-        Assert.Equal(2, Doge.health);
-        Assert.True(Doge.Ishurt);
+        GameObject shot = null;
+        for (int frame = 0; frame < 1500 && shot == null; frame++)
+        {
+            Near(-20);
+            Host.Frame();
+            shot = Find("敌方火球(Clone)");
+        }
+        var lives = Doge.health;
+        Assert.True(Doge.isGround);
+        Assert.True(Until(() => Doge.health < lives, 1.5f));
+        Assert.Equal(lives - 1, Doge.health);
+        Assert.InRange(shot.transform.position.x - At("Doge").x, 0, 1.5f);
     }
 }

@@ -6,6 +6,7 @@ public class firebutton : MonoBehaviour
 {
     public Text fireCD;
     public int cd;
+    bool firekey;
     void Start()
     {
         GetComponent<Button>().onClick.AddListener(OnClick);
@@ -27,11 +28,13 @@ public class firebutton : MonoBehaviour
 
     private void FixedUpdate()
     {
-        // K fires when ready: at cd 1 after a countdown, or at the initial 0 before the first shot.
-        if (Input.GetKeyDown(KeyCode.K) && cd <= 1)
+        // A K press, kept from Update until this step, fires when ready: at cd 1 after a countdown,
+        // or at the initial 0 before the first shot.
+        if (firekey && cd <= 1)
         {
             OnClick();
         }
+        firekey = false;
     }
     
     IEnumerator FireCD()
@@ -50,6 +53,7 @@ public class firebutton : MonoBehaviour
     
     public void Update()
     {
+        firekey |= Input.GetKeyDown(KeyCode.K);
         if (cd == 1)
         {
             fireCD.GetComponent<CanvasGroup>().alpha = 0;

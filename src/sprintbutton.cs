@@ -8,6 +8,7 @@ public class sprintbutton : MonoBehaviour
     public int cd;
     public bool issprint;
     public float sprinttime; 
+    bool sprintkey;
     void Start()
     {
         GetComponent<Button>().onClick.AddListener(OnClick);
@@ -29,11 +30,13 @@ public class sprintbutton : MonoBehaviour
 
     private void FixedUpdate()
     {
-        // L also fires at cd 0, so the first dash needs no earlier countdown.
-        if (Input.GetKeyDown(KeyCode.L) && cd <= 1)
+        // An L press is kept from Update until this step. It also fires at cd 0, so the first dash
+        // needs no earlier countdown.
+        if (sprintkey && cd <= 1)
         {
             OnClick();
         }
+        sprintkey = false;
     }
     
     IEnumerator Sprint()
@@ -65,6 +68,7 @@ public class sprintbutton : MonoBehaviour
     }
     public void Update()
     {
+        sprintkey |= Input.GetKeyDown(KeyCode.L);
         if (cd == 1)
         {
             sprintCD.GetComponent<CanvasGroup>().alpha = 0;

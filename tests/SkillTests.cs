@@ -14,7 +14,7 @@ public class SkillTests
         Host.Frame();
         const string button = "UI/火球技能位置/火球技能(Clone)";
         Host.Press(KeyCode.K);
-        Host.Run(0.04f);
+        Host.Run(0.06f);
         var ball = Find("火球(Clone)");
         Assert.Equal(At("Doge/火球发射").y, ball.transform.position.y);
         Assert.Equal(30, ball.GetComponent<Rigidbody2D>().velocity.x);
@@ -40,7 +40,7 @@ public class SkillTests
         Host.Frame();
         const string button = "UI/冲刺技能位置/冲刺技能(Clone)";
         Host.Press(KeyCode.L);
-        Host.Frame();
+        Host.Run(0.04f);
         Assert.Equal(40, Doge.rb.velocity.x);
         Assert.True(Doge.coll.isTrigger);
         Host.Run(0.18f);
@@ -61,6 +61,23 @@ public class SkillTests
         Assert.True(Doge.issprint);
         Host.Run(0.06f);
         Assert.False(Doge.issprint);
+    }
+
+    [Fact]
+    public void KAndLPressedOnAFrameWithoutAPhysicsStepCountAtTheNextStep()
+    {
+        Load(4);
+        Doge.addfire();
+        Doge.addsprint();
+        Get<商品生成>("UI/超商/商品1").havesprint = true;
+        Host.Frame();
+        Host.Press(KeyCode.K);
+        Host.Press(KeyCode.L);
+        Host.Frame();
+        Assert.True(Host.Click("UI/波间/开始"));
+        Host.Run(0.08f);
+        Assert.NotNull(Find("火球(Clone)"));
+        Assert.True(Doge.issprint);
     }
 
     [Fact]

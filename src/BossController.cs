@@ -85,7 +85,7 @@ public class BossController : MonoBehaviour
     {
         if (bosshealth <= 0)
         {
-            // Pays 30 coins once per defeat; OnEnable re-arms it.
+            // Pays 30 coins and queues the removal once per defeat; OnEnable re-arms it.
             if (setcoin)
             {
                 for (int x = 0; x < 30; x++)
@@ -93,12 +93,12 @@ public class BossController : MonoBehaviour
                     GameObject.Find("Doge").GetComponent<PlayerController>().Coin();
                 }
                 setcoin = false;
+                Invoke("death", 2f);
             }
             istouching.SetBool("death",true);
             // Only X is frozen, so the body can still fall but not slide.
             body.constraints = RigidbodyConstraints2D.FreezePositionX;
             coll.enabled = false;
-            Invoke("death", 2f);
 
         }
 

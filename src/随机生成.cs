@@ -86,7 +86,8 @@ public class 随机生成 : MonoBehaviour
         readytime.GetComponent<CanvasGroup>().alpha = 0;
 
         GetComponent<AudioSource>().clip = audios[1];
-        // Switches back to the calm track after 40 seconds, the same length as a wave.
+        // Switches back to the calm track after 40 seconds, the same length as a wave, unless the
+        // death track has started.
         Invoke("switchaudio", 40);
         GetComponent<AudioSource>().Play();
         GetComponent<AudioSource>().time = 0;
@@ -101,6 +102,7 @@ public class 随机生成 : MonoBehaviour
 
     public void switchaudio()
     {
+        if (isdeath) return;
         GetComponent<AudioSource>().clip = audios[0];
         GetComponent<AudioSource>().Play();
     }

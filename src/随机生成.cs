@@ -32,9 +32,9 @@ public class 随机生成 : MonoBehaviour
                 if(wavenumber <= 50)
                 CreatTime =Random.Range((float)(4-wavenumber*0.15),(float)( 7 -wavenumber*0.15));
                 if(wavenumber>50&&wavenumber<=100)
-                    CreatTime = Random.Range(0,3);
+                    CreatTime = Random.Range(0f,3f);
                 if(wavenumber>100)
-                    CreatTime = Random.Range(0, 2);
+                    CreatTime = Random.Range(0f, 2f);
 
                 GameObject obj = enemypool.SharedInstance.GetPooledobject();
                 if (obj != null)

@@ -154,7 +154,7 @@ namespace UnityEngine
 
     public sealed class Transform : Component
     {
-        Transform up;
+        Transform parentTransform;
         internal readonly List<Transform> children = new();
         public Vector3 localPosition;
         public Vector3 localScale = new(1, 1, 1);
@@ -163,20 +163,20 @@ namespace UnityEngine
         /// <summary>World position: the parent's position plus localPosition (no parent rotation or scale).</summary>
         public Vector3 position
         {
-            get => up == null ? localPosition : up.position + localPosition;
-            set => localPosition = up == null ? value : value - up.position;
+            get => parentTransform == null ? localPosition : parentTransform.position + localPosition;
+            set => localPosition = parentTransform == null ? value : value - parentTransform.position;
         }
 
         public Vector3 right => rotation * Vector3.right;
-        public Transform parent { get => up; set => SetParent(value); }
+        public Transform parent { get => parentTransform; set => SetParent(value); }
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
         public void SetParent(Transform p)
         {
             var world = position;
-            if (up != null) up.children.Remove(this); else Host.roots.Remove(go);
-            up = p;
+            if (parentTransform != null) parentTransform.children.Remove(this); else Host.roots.Remove(go);
+            parentTransform = p;
             if (p != null) p.children.Add(this); else Host.roots.Add(go);
             position = world;
         }
